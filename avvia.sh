@@ -6,7 +6,7 @@
 set -e
 cd "$(dirname "$0")"
 PORTA=${PORTA:-8080}
-dotnet build -v q -nologo ZeroRicerkeYoutube.sln
+dotnet build -v q -nologo ZeroRicerkeYoutube.slnx
 mono stubs/VideoSite/bin/Debug/net48/VideoSite.exe "$PORTA" &
 trap "kill $!" EXIT
 export MONO_BROWSER_ENGINE=webkit MONO_PATH="$PWD/stubs/MonoWebKit/bin/Debug/net48" http_proxy="http://127.0.0.1:$PORTA"

@@ -47,8 +47,9 @@ namespace VideoSite
                 String[] parti = richiesta.Split(' ');
                 String url = parti.Length > 1 ? parti[1] : "/";
                 int stato;
-                String pagina = Rispondi(url, out stato);
-                Console.WriteLine(url + " -> " + stato);
+                String detto;
+                String pagina = Rispondi(url, out stato, out detto);
+                Console.WriteLine(url + " -> " + stato + " " + detto);
                 byte[] corpo = Encoding.UTF8.GetBytes(pagina);
                 byte[] testa = Encoding.ASCII.GetBytes("HTTP/1.0 " + stato + (stato == 200 ? " OK" : " Not Found") +
                     "\r\nContent-Type: text/html; charset=utf-8\r\nContent-Length: " + corpo.Length + "\r\nConnection: close\r\n\r\n");
@@ -61,7 +62,7 @@ namespace VideoSite
         /// Builds the page for a request target, in origin form or in the absolute form that a
         /// proxy receives.
         /// </summary>
-        static String Rispondi(String url, out int stato)
+        static String Rispondi(String url, out int stato, out String detto)
         {
             stato = 200;
             if (url.StartsWith("http://"))
@@ -77,7 +78,8 @@ namespace VideoSite
                 StringBuilder risultati = new StringBuilder();
                 var trovati = catalogo
                     .Select(v => new { v, punti = parole.Count(p => Parole(v[2]).Contains(p)) })
-                    .Where(t => t.punti > 0).OrderByDescending(t => t.punti);
+                    .Where(t => t.punti > 0).OrderByDescending(t => t.punti).ToList();
+                detto = trovati.Count + " risultati";
                 foreach (var t in trovati)
                 {
                     String link = "<a href=\"/watch?v=" + t.v[0] + "\">";
@@ -89,14 +91,17 @@ namespace VideoSite
             if (percorso.StartsWith("watch?"))
             {
                 String[] video = catalogo.FirstOrDefault(v => v[0] == Parametro(percorso, "v"));
+                detto = "video " + Parametro(percorso, "v");
                 if (video != null)
                     return Html(WebUtility.HtmlEncode(video[2]), "<p>Durata " + video[1] + "</p>");
                 stato = 404;
                 return Html("Video non trovato", "");
             }
+            detto = "pagina iniziale";
             if (percorso == "")
                 return Html("VideoSite", "<form action=\"/results\"><input name=\"search_query\"></form>");
             stato = 404;
+            detto = "pagina sconosciuta";
             return Html("Pagina non trovata", "");
         }
 
