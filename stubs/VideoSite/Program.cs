@@ -90,16 +90,19 @@ namespace VideoSite
             }
             if (percorso.StartsWith("watch?"))
             {
-                String[] video = catalogo.FirstOrDefault(v => v[0] == Parametro(percorso, "v"));
-                detto = "video " + Parametro(percorso, "v");
+                String id = Parametro(percorso, "v");
+                String[] video = catalogo.FirstOrDefault(v => v[0] == id);
+                detto = "video " + id;
                 if (video != null)
                     return Html(WebUtility.HtmlEncode(video[2]), "<p>Durata " + video[1] + "</p>");
                 stato = 404;
                 return Html("Video non trovato", "");
             }
-            detto = "pagina iniziale";
             if (percorso == "")
+            {
+                detto = "pagina iniziale";
                 return Html("VideoSite", "<form action=\"/results\"><input name=\"search_query\"></form>");
+            }
             stato = 404;
             detto = "pagina sconosciuta";
             return Html("Pagina non trovata", "");
