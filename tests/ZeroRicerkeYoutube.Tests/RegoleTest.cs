@@ -18,9 +18,11 @@ namespace ZeroRicerkeYoutube.Tests
         [InlineData("a !%!2(3) !$!5(2)", 0, "a+seconda+05", "a !%!3(3) !$!5(2) ")]
         [InlineData("a !%!3(3) !$!5(2)", 0, "a+terza+05", "a !%!1(3) !$!6(2) ")]
         [InlineData("a !$!7(3)", 0, "a+007", "a !$!8(3) ")]
+        [InlineData("a !$!0(2)", 0, "a+00", "a !$!1(2) ")]
         // A marker inside a token follows its prefix with no "+", the ordinal as digits.
         [InlineData("a pre!%!2(3)x", 0, "a+pre2x", "a pre!%!3(3)x ")]
         [InlineData("a n!$!7(3)", 0, "a+n007", "a n!$!8(3) ")]
+        [InlineData("a n!$!0(3)", 0, "a+n000", "a n!$!1(3) ")]
         public void IContatoriDelModelloDiventanoLaRicercaEIlModelloSeguente(string modello, int segno, string ricerca, string seguente)
         {
             using (Programma p = new Programma(modello, segno))
