@@ -37,6 +37,8 @@ namespace ZeroRicerkeYoutube.Tests
             }, 20000), "the video site did not start");
             Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + porta);
+            // As .NET does under a debugger: a control used off the thread that made it throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             // One UI thread for all the tests, as in the program: each form is shown on it.
             ManualResetEvent pronto = new ManualResetEvent(false);
             Control nuova = null;
