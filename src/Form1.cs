@@ -2,8 +2,8 @@
  * Fills the primary screen with an embedded browser and two buttons, and runs a ThreadRic worker
  * on a background thread that drives the browser. The worker and the form share public fields:
  * pausa is toggled by the first button and read by the worker's wait; completato is cleared by the
- * worker before each navigation and set on DocumentCompleted; contenitore holds the loaded page's
- * HTML for the worker to parse.
+ * worker before each navigation and set on the page's own DocumentCompleted, not a frame's;
+ * contenitore holds the loaded page's HTML for the worker to parse.
  */
 using System;
 using System.Drawing;
@@ -85,6 +85,9 @@ namespace ZeroRicerkeYoutube
 
         private void webBrowser1_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
+            // A frame completes under its own address; only the page's own completion counts.
+            if (e.Url != webBrowser1.Url)
+                return;
             contenitore = webBrowser1.DocumentText;
             completato = 1;
         }
