@@ -17,7 +17,7 @@ namespace ZeroRicerkeYoutube.Tests
                 p.AttendiRicerca("cucina+prima+ricetta+01", 10000);
                 Assert.Equal("cucina !%!2(3) ricetta !$!1(2) \n0\n", p.Modello);
                 Programma.Attendi(() => p.Indirizzo.Contains("watch"), 10000);
-                Assert.Equal("http://it.youtube.com///watch?v=cuc101", p.Indirizzo);
+                Assert.Equal("http://it.youtube.com/watch?v=cuc101", p.Indirizzo);
             }
         }
 
@@ -36,7 +36,7 @@ namespace ZeroRicerkeYoutube.Tests
                 Assert.Equal(Programma.Testata + "zzz+1 >", p.form.Text);
                 p.Clicca("Avvio");
                 Assert.NotNull(p.Pulsante("Pausa"));
-                p.AttendiRicerca("zzz+2+", 8000);
+                p.AttendiRicerca("zzz+2", 8000);
             }
         }
 
@@ -50,9 +50,9 @@ namespace ZeroRicerkeYoutube.Tests
                 Stopwatch orologio = Stopwatch.StartNew();
                 p.Clicca("Salta");
                 Assert.True(vecchio.Join(2000), "the skipped worker goes on");
-                p.AttendiRicerca("cucina+seconda+ricetta+01+", 2500);
+                p.AttendiRicerca("cucina+seconda+ricetta+01", 2500);
                 Assert.True(orologio.ElapsedMilliseconds < 2500);
-                Assert.Equal("cucina !%!3(3) ricetta !$!1(2)  \n0\n", p.Modello);
+                Assert.Equal("cucina !%!3(3) ricetta !$!1(2) \n0\n", p.Modello);
             }
         }
     }

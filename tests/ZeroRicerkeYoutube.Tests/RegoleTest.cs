@@ -51,11 +51,11 @@ namespace ZeroRicerkeYoutube.Tests
         public void IlPrimoRisultatoDaLinkEDurata()
         {
             int durata;
-            Assert.Equal("http://it.youtube.com///watch?v=aaa", PrimoVideo("<html><body>" + Risultato("aaa", "3:25") + Risultato("bbb", "0:04") + "</body></html>", out durata));
+            Assert.Equal("http://it.youtube.com/watch?v=aaa", PrimoVideo("<html><body>" + Risultato("aaa", "3:25") + Risultato("bbb", "0:04") + "</body></html>", out durata));
             Assert.Equal(205000, durata);
-            // A label with hours keeps the link but no running time.
-            Assert.Equal("http://it.youtube.com///watch?v=ccc", PrimoVideo("<html><body>" + Risultato("ccc", "1:02:03") + "</body></html>", out durata));
-            Assert.Equal(0, durata);
+            // A label with hours counts them.
+            Assert.Equal("http://it.youtube.com/watch?v=ccc", PrimoVideo("<html><body>" + Risultato("ccc", "1:02:03") + "</body></html>", out durata));
+            Assert.Equal(3723000, durata);
             // A search that finds nothing.
             Assert.Equal("", PrimoVideo("<html><body><h1>Risultati</h1></body></html>", out durata));
             Assert.Equal(0, durata);
