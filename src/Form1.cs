@@ -29,8 +29,8 @@ namespace ZeroRicerkeYoutube
         private void Form1_Load(object sender, EventArgs e)
         {
             this.completato = 0;
-            int larghezzamonitor=int.Parse(Screen.PrimaryScreen.Bounds.Width.ToString());
-            int altezzamonitor = int.Parse(Screen.PrimaryScreen.Bounds.Height.ToString());
+            int larghezzamonitor=Screen.PrimaryScreen.Bounds.Width;
+            int altezzamonitor = Screen.PrimaryScreen.Bounds.Height;
             this.Location = new Point(0, 0);
             this.Height = altezzamonitor;
             this.Width = larghezzamonitor;
