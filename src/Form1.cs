@@ -16,7 +16,7 @@ namespace ZeroRicerkeYoutube
     {
 
        Thread tx;
-       ThreadRic skreen;
+       ThreadRic ricercatore;
         public int pausa=0;
         public String contenitore;
         public int completato;
@@ -43,8 +43,8 @@ namespace ZeroRicerkeYoutube
             this.button2.Location = new Point(115 , altezzamonitor - 100);
             this.webBrowser1.Width = larghezzamonitor;
 
-            skreen = new ThreadRic(this);
-            tx = new Thread(new ThreadStart(skreen.inizia));
+            ricercatore = new ThreadRic(this);
+            tx = new Thread(new ThreadStart(ricercatore.inizia));
             // As a background thread it does not keep the process alive after the form closes.
             this.tx.IsBackground = true;
             this.tx.Priority=ThreadPriority.BelowNormal;
@@ -71,8 +71,8 @@ namespace ZeroRicerkeYoutube
             // the template was saved before that round's search, so the new worker builds the
             // following query.
             tx.Abort();
-            skreen = new ThreadRic(this);
-            tx = new Thread(new ThreadStart(skreen.inizia));
+            ricercatore = new ThreadRic(this);
+            tx = new Thread(new ThreadStart(ricercatore.inizia));
             this.tx.IsBackground = true;
             this.tx.Priority = ThreadPriority.BelowNormal;
             this.tx.Start();
