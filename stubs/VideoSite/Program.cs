@@ -77,7 +77,7 @@ namespace VideoSite
                 String[] parole = q.Split('+', ' ').Select(p => Uri.UnescapeDataString(p).ToLowerInvariant()).Where(p => p != "").ToArray();
                 StringBuilder risultati = new StringBuilder();
                 var trovati = catalogo
-                    .Select(v => new { v, punti = parole.Count(p => Parole(v[2]).Contains(p)) })
+                    .Select(v => new { v, punti = parole.Count(Parole(v[2]).Contains) })
                     .Where(t => t.punti > 0).OrderByDescending(t => t.punti).ToList();
                 detto = trovati.Count + " risultati";
                 foreach (var t in trovati)
